@@ -328,6 +328,10 @@ public static class Game {
 		GameObject body = new GameObject (name);
 		body.layer = layer;
 		body.transform.position = new Vector3 (x, 0, 0);
+		// They face each other: the one on the right is turned about Y.
+		if (x > 0) {
+			body.transform.localEulerAngles = new Vector3 (0, 180, 0);
+		}
 		body.AddComponent<Animator> ();
 		body.AddComponent<AudioSource> ();
 		Gun gun = body.AddComponent<Gun> ();
