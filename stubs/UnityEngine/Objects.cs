@@ -89,10 +89,6 @@ namespace UnityEngine {
 			Host.objects.Add (this);
 		}
 
-		public bool activeSelf {
-			get { return isActive; }
-		}
-
 		public bool activeInHierarchy {
 			get { return isActive && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}

@@ -18,16 +18,8 @@ namespace UnityEngine {
 			get { return new Vector2 (1, 0); }
 		}
 
-		public static Vector2 left {
-			get { return new Vector2 (-1, 0); }
-		}
-
 		public static Vector2 operator - (Vector2 v) {
 			return new Vector2 (-v.x, -v.y);
-		}
-
-		public static Vector2 operator * (Vector2 v, float d) {
-			return new Vector2 (v.x * d, v.y * d);
 		}
 
 		public static implicit operator Vector3 (Vector2 v) {
@@ -51,16 +43,8 @@ namespace UnityEngine {
 			this.z = z;
 		}
 
-		public static Vector3 right {
-			get { return new Vector3 (1, 0, 0); }
-		}
-
 		public static Vector3 left {
 			get { return new Vector3 (-1, 0, 0); }
-		}
-
-		public static Vector3 operator - (Vector3 v) {
-			return new Vector3 (-v.x, -v.y, -v.z);
 		}
 
 		public static Vector3 operator * (Vector3 v, float d) {
