@@ -141,7 +141,7 @@ public static class Game {
 				screen.AppendLine ("music: " + source.clip.name + (source.isPlaying ? ", playing" : ", stopped"));
 			}
 			List<Enemy> zombies = new List<Enemy> (Object.FindObjectsOfType<Enemy> ());
-			zombies.RemoveAll (zombie => !zombie.renderer.enabled);
+			zombies.RemoveAll (zombie => !zombie.GetComponent<Renderer> ().enabled);
 			zombies.Sort ((a, b) => a.transform.position.x.CompareTo (b.transform.position.x));
 			screen.AppendLine ("zombies: " + string.Join (", ", zombies.ConvertAll (ZombieState)));
 			foreach (Cloud cloud in Object.FindObjectsOfType<Cloud> ()) {

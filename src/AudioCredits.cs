@@ -72,6 +72,7 @@ public class AudioCredits : MonoBehaviour {
 		// 0.6 is above the 0.5 threshold, so this only restarts the fade-in.
 		targetAlpha = 0.6f;
 		// The text field is null on objects with only an image.
-		text.text = "DON'T SHOOT YOUR BUDDY www.gamestudio.example/dontshootyourbuddy";
+		if(text != null)
+			text.text = "DON'T SHOOT YOUR BUDDY www.gamestudio.example/dontshootyourbuddy";
 	}
 }

@@ -16,7 +16,7 @@ public class AudioHandler : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		gameObject.audio.clip = StartGameClip;
+		gameObject.GetComponent<AudioSource>().clip = StartGameClip;
 		PlayClip();
 		EventManager.Instance.subscribe(this.gameObject, "EVENT_ENTER_PLAYING_GAME_STATE");
 		EventManager.Instance.subscribe(this.gameObject, "EVENT_ENTER_STATE_ROUND_ENDS");
@@ -36,7 +36,7 @@ public class AudioHandler : MonoBehaviour {
 	void OnLevelWasLoaded(int level) {
 		Debug.Log("level loaded:" + level);
 		Debug.Log(EventManager.Instance);
-		gameObject.audio.volume = 0.4f;
+		gameObject.GetComponent<AudioSource>().volume = 0.4f;
 		EventManager.Instance.subscribe(this.gameObject, "EVENT_ENTER_PLAYING_GAME_STATE");
 		EventManager.Instance.subscribe(this.gameObject, "EVENT_ENTER_STATE_ROUND_ENDS");
 		EventManager.Instance.subscribe(this.gameObject, "EVENT_NEW_ROUND");
@@ -80,29 +80,29 @@ public class AudioHandler : MonoBehaviour {
 			EventManager.Instance.triggerEvent("EVENT_AUDIO_IS_MUTED");	
 			break;
 		case "EVENT_NEW_GAME":
-			gameObject.audio.clip = StartGameClip;
+			gameObject.GetComponent<AudioSource>().clip = StartGameClip;
 			PlayClip();
 			break;
 		case "EVENT_ENTER_PLAYING_GAME_STATE":
-			gameObject.audio.clip = PlayingGameClip;
+			gameObject.GetComponent<AudioSource>().clip = PlayingGameClip;
 			PlayClip();
 			break;
 		case "EVENT_GAME_OVER":
-			gameObject.audio.clip = GameOverClip;
+			gameObject.GetComponent<AudioSource>().clip = GameOverClip;
 			PlayClip();
 			break;
 		case "EVENT_ENTER_STATE_ROUND_ENDS":
-			gameObject.audio.clip = RoundEndClip;
+			gameObject.GetComponent<AudioSource>().clip = RoundEndClip;
 			PlayClip();
 			break;
 		case "EVENT_NEW_ROUND":
-			gameObject.audio.clip = NewRoundClip;
+			gameObject.GetComponent<AudioSource>().clip = NewRoundClip;
 			PlayClip();
 			break;
 		case "EVENT_CLICKED_BUTTON":
 			// Click sounds play over the music as one-shots, so the music clip is kept.
 			if(!isMuted)
-				gameObject.audio.PlayOneShot(ClickButtonClip);
+				gameObject.GetComponent<AudioSource>().PlayOneShot(ClickButtonClip);
 			break;
 		default:
 			Debug.LogError("Awww... what now? eventtype:" + eventType);
@@ -120,10 +120,10 @@ public class AudioHandler : MonoBehaviour {
 	public void PlayClip() {
 		// Muted state still receives clip swaps, so unmuting later plays the most recent clip.
 		if(!isMuted) 
-			this.gameObject.audio.Play();
+			this.gameObject.GetComponent<AudioSource>().Play();
 	}
 
 	public void StopPlaying() {
-		this.gameObject.audio.Stop();
+		this.gameObject.GetComponent<AudioSource>().Stop();
 	}
 }

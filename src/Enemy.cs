@@ -69,7 +69,7 @@ public class Enemy : MonoBehaviour
 	void DieWithoutShooting ()
 	{
 		// Hides and disables the zombie at once but waits for LateDestroy before removing it.
-		renderer.enabled = false;
+		GetComponent<Renderer> ().enabled = false;
 		isReady = false;
 		GetComponent<BoxCollider2D> ().enabled = false;
 		// Blocks SetReady from re-enabling a zombie that is scheduled for destruction.

@@ -32,11 +32,11 @@ public class Gun : MonoBehaviour {
     /// </summary>
     void PlayFireClip() {
 		if(!isMuted)
-        	this.gameObject.audio.PlayOneShot(this.fireClip);
+        	this.gameObject.GetComponent<AudioSource>().PlayOneShot(this.fireClip);
     }
 
     void PlayRetrieveClip() {
 		if(!isMuted)
-        	this.gameObject.audio.PlayOneShot(this.retrieveClip);
+        	this.gameObject.GetComponent<AudioSource>().PlayOneShot(this.retrieveClip);
     }
 }

@@ -11,7 +11,7 @@ public class Trigger : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		gameObject.renderer.enabled = false;
+		gameObject.GetComponent<Renderer>().enabled = false;
 	}
 
 

@@ -72,7 +72,7 @@ public class ZombieSpawner : MonoBehaviour
 	{
 		// Only y is jittered, by up to 0.02 either way.
 		Vector3 randOffset = new Vector3(transform.position.x, transform.position.y + Random.Range(-0.02f,0.02f), transform.position.z);
-		GameObject p = (GameObject)Instantiate(zombiePrefab, randOffset, new Quaternion());
+		GameObject p = (GameObject)Instantiate(zombiePrefab, randOffset, Quaternion.identity);
 		p.transform.parent = spawnedZombiesContainer.transform;
 	}
 	

@@ -10,6 +10,10 @@ public class JobTests {
 	[Fact]
 	public void IntroShowsItsLinesInTurnThenLoadsTheGame () {
 		Game.Begin (RuntimePlatform.LinuxPlayer);
+		// Audio credits may stand on an image alone; at 20 s its text is not written.
+		new GameObject ("Audio credits image").AddComponent<UnityEngine.UI.Image> ().gameObject.AddComponent<AudioCredits> ();
+		System.IO.StringWriter log = new System.IO.StringWriter ();
+		System.Console.SetError (log);
 		string screen = Run ("wait 4.9", "show");
 		Assert.DoesNotContain ("text Title", screen);
 		screen = Run ("wait 0.5", "show");
@@ -26,6 +30,7 @@ public class JobTests {
 		Assert.Null (Line (screen, "buttons:"));
 		screen = Run ("wait 14", "show");
 		Assert.Equal ("buttons: New Game, Audio, Mute", Line (screen, "buttons:"));
+		Assert.DoesNotContain ("Error", log.ToString ());
 	}
 
 	[Fact]

@@ -127,14 +127,6 @@ namespace UnityEngine {
 			return null;
 		}
 
-		public AudioSource audio {
-			get { return GetComponent<AudioSource> (); }
-		}
-
-		public Renderer renderer {
-			get { return GetComponent<Renderer> (); }
-		}
-
 		public void SendMessage (string methodName) {
 			SendMessage (methodName, null);
 		}
@@ -171,14 +163,6 @@ namespace UnityEngine {
 		public override string name {
 			get { return gameObject.name; }
 			set { gameObject.name = value; }
-		}
-
-		public Camera camera {
-			get { return GetComponent<Camera> (); }
-		}
-
-		public Renderer renderer {
-			get { return GetComponent<Renderer> (); }
 		}
 
 		public T GetComponent<T> () {

@@ -57,6 +57,10 @@ namespace UnityEngine {
 		public float y;
 		public float z;
 		public float w;
+
+		public static Quaternion identity {
+			get { return new Quaternion { w = 1f }; }
+		}
 	}
 
 	public struct Color {
