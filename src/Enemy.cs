@@ -35,7 +35,7 @@ public class Enemy : MonoBehaviour
 		animator.SetBool ("isAttacking", isAttacking);
 	}
 
-	void Unsusbcribe ()
+	void Unsubscribe ()
 	{
 		EventManager.Instance.unsubscribe (gameObject, EventManager.EVENT_ENTER_STATE_ROUND_ENDS);
 	}
@@ -74,7 +74,7 @@ public class Enemy : MonoBehaviour
 		GetComponent<BoxCollider2D> ().enabled = false;
 		// Blocks SetReady from re-enabling a zombie that is scheduled for destruction.
 		aboutToBeDestroyed = true;
-		Unsusbcribe ();
+		Unsubscribe ();
 		StartCoroutine (LateDestroy ());
 	}
 
@@ -121,7 +121,7 @@ public class Enemy : MonoBehaviour
 		}
 		// Unsubscribing is queued, so a round-end event in the same frame can still call
 		// DieWithoutShooting.
-		Unsusbcribe ();
+		Unsubscribe ();
 		StartCoroutine (LateDestroy ());
 	}
 
