@@ -21,18 +21,18 @@ public class UIHandler : MonoBehaviour
 	
 	void  Start()
 	{
-		EventManager.Instance.subscribe(base.gameObject,"EVENT_ENTER_STATE_ROUND_ENDS");
-		EventManager.Instance.subscribe(base.gameObject,"EVENT_NEW_ROUND");
-		EventManager.Instance.subscribe(base.gameObject,"EVENT_NEW_GAME");
-		EventManager.Instance.subscribe(base.gameObject,"EVENT_ENTER_PLAYING_GAME_STATE");
-		EventManager.Instance.subscribe(base.gameObject,"EVENT_OLDTIMER_WAS_KILLED_BY_ZOMBIE");
-		EventManager.Instance.subscribe(base.gameObject,"EVENT_COWBOY_WAS_KILLED_BY_ZOMBIE");
-		EventManager.Instance.subscribe(base.gameObject,"EVENT_COWBOY_WAS_SHOT_DEAD");
-		EventManager.Instance.subscribe(base.gameObject,"EVENT_OLDTIMER_WAS_SHOT_DEAD");
-		EventManager.Instance.subscribe(base.gameObject,"EVENT_ROUND_TIME_OVER");
-		EventManager.Instance.subscribe(base.gameObject,"EVENT_COWBOY_WINS_ROUND_BECAUSE_LAST_KILL");
-		EventManager.Instance.subscribe(base.gameObject,"EVENT_OLDTIMER_WINS_ROUND_BECAUSE_LAST_KILL");
-		EventManager.Instance.subscribe(base.gameObject,"EVENT_GAME_OVER");
+		EventManager.Instance.subscribe(gameObject,"EVENT_ENTER_STATE_ROUND_ENDS");
+		EventManager.Instance.subscribe(gameObject,"EVENT_NEW_ROUND");
+		EventManager.Instance.subscribe(gameObject,"EVENT_NEW_GAME");
+		EventManager.Instance.subscribe(gameObject,"EVENT_ENTER_PLAYING_GAME_STATE");
+		EventManager.Instance.subscribe(gameObject,"EVENT_OLDTIMER_WAS_KILLED_BY_ZOMBIE");
+		EventManager.Instance.subscribe(gameObject,"EVENT_COWBOY_WAS_KILLED_BY_ZOMBIE");
+		EventManager.Instance.subscribe(gameObject,"EVENT_COWBOY_WAS_SHOT_DEAD");
+		EventManager.Instance.subscribe(gameObject,"EVENT_OLDTIMER_WAS_SHOT_DEAD");
+		EventManager.Instance.subscribe(gameObject,"EVENT_ROUND_TIME_OVER");
+		EventManager.Instance.subscribe(gameObject,"EVENT_COWBOY_WINS_ROUND_BECAUSE_LAST_KILL");
+		EventManager.Instance.subscribe(gameObject,"EVENT_OLDTIMER_WINS_ROUND_BECAUSE_LAST_KILL");
+		EventManager.Instance.subscribe(gameObject,"EVENT_GAME_OVER");
 		// Hidden until a game starts; EVENT_NEW_GAME turns it on.
 		roundNumberText.enabled = false;
 

@@ -8,12 +8,12 @@ public class VersionInfo : MonoBehaviour
 	
 	void  Start()
 	{
-		EventManager.Instance.subscribe(base.gameObject,"EVENT_NEW_GAME");
+		EventManager.Instance.subscribe(gameObject,"EVENT_NEW_GAME");
 	}
 	
 	void  notify( string eventType   )
 	{
-		EventManager.Instance.unsubscribe(base.gameObject,"EVENT_NEW_GAME");
-		base.gameObject.SetActive(false);
+		EventManager.Instance.unsubscribe(gameObject,"EVENT_NEW_GAME");
+		gameObject.SetActive(false);
 	}
 }

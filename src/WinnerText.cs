@@ -11,10 +11,10 @@ public class WinnerText : MonoBehaviour
 	
 	void  Start()
 	{
-		EventManager.Instance.subscribe(base.gameObject,"EVENT_GAME_OVER");
-		EventManager.Instance.subscribe(base.gameObject,"EVENT_ENTER_STATE_ROUND_ENDS");
-		EventManager.Instance.subscribe(base.gameObject,"EVENT_NEW_GAME");
-		EventManager.Instance.subscribe(base.gameObject,"EVENT_NEW_ROUND");
+		EventManager.Instance.subscribe(gameObject,"EVENT_GAME_OVER");
+		EventManager.Instance.subscribe(gameObject,"EVENT_ENTER_STATE_ROUND_ENDS");
+		EventManager.Instance.subscribe(gameObject,"EVENT_NEW_GAME");
+		EventManager.Instance.subscribe(gameObject,"EVENT_NEW_ROUND");
 		
 		(GetComponent(typeof(Text)) as Text).text = string.Empty;
 	}

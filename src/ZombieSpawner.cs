@@ -18,8 +18,8 @@ public class ZombieSpawner : MonoBehaviour
 	void  Start()
 	{
 		Debug.Log( "ZombieSpawner register event listener");
-		EventManager.Instance.subscribe(base.gameObject,"EVENT_ENTER_PLAYING_GAME_STATE");
-		EventManager.Instance.subscribe(base.gameObject,"EVENT_ENTER_STATE_ROUND_ENDS");
+		EventManager.Instance.subscribe(gameObject,"EVENT_ENTER_PLAYING_GAME_STATE");
+		EventManager.Instance.subscribe(gameObject,"EVENT_ENTER_STATE_ROUND_ENDS");
 		
 		// Reseeds from the clock so spawn timing differs per run; the cast keeps only the low bits
 		// of the ticks.
