@@ -16,7 +16,7 @@ public class WinnerText : MonoBehaviour
 		EventManager.Instance.subscribe(gameObject,"EVENT_NEW_GAME");
 		EventManager.Instance.subscribe(gameObject,"EVENT_NEW_ROUND");
 		
-		(GetComponent(typeof(Text)) as Text).text = string.Empty;
+		GetComponent<Text>().text = string.Empty;
 	}
 	
 	void  notify( string eventType   )
@@ -26,7 +26,7 @@ public class WinnerText : MonoBehaviour
 		case "EVENT_NEW_ROUND":
 			
 		case "EVENT_NEW_GAME":
-			(GetComponent(typeof(Text)) as Text).text = string.Empty;
+			GetComponent<Text>().text = string.Empty;
 			lockWinText = false;
 			break;
 			
@@ -36,13 +36,13 @@ public class WinnerText : MonoBehaviour
 			if( ! lockWinText)
 			{
 				
-				(GetComponent(typeof(Text)) as Text).text = "ROUND WINNER";
+				GetComponent<Text>().text = "ROUND WINNER";
 			}
 			break;
 
 		case "EVENT_GAME_OVER":
 			lockWinText = true;
-			(GetComponent(typeof(Text)) as Text).text = "GAME WINNER";
+			GetComponent<Text>().text = "GAME WINNER";
             break;
 
 		default:

@@ -118,15 +118,6 @@ namespace UnityEngine {
 			return default (T);
 		}
 
-		public Component GetComponent (Type type) {
-			foreach (Component component in components) {
-				if (type.IsInstanceOfType (component)) {
-					return component;
-				}
-			}
-			return null;
-		}
-
 		public void SendMessage (string methodName) {
 			SendMessage (methodName, null);
 		}
@@ -167,10 +158,6 @@ namespace UnityEngine {
 
 		public T GetComponent<T> () {
 			return gameObject.GetComponent<T> ();
-		}
-
-		public Component GetComponent (Type type) {
-			return gameObject.GetComponent (type);
 		}
 
 		internal virtual Component Clone () {
