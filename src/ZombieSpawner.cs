@@ -71,9 +71,9 @@ public class ZombieSpawner : MonoBehaviour
 	void  spawnZombie()
 	{
 		// Only y is jittered, by up to 0.02 either way.
-		Vector3 randOffset = new Vector3(transform.position.x, transform.position.y + Random.Range(-0.02f,0.02f), transform.position.z);
-		GameObject p = (GameObject)Instantiate(zombiePrefab, randOffset, Quaternion.identity);
-		p.transform.parent = spawnedZombiesContainer.transform;
+		Vector3 spawnPosition = new Vector3(transform.position.x, transform.position.y + Random.Range(-0.02f,0.02f), transform.position.z);
+		GameObject zombie = (GameObject)Instantiate(zombiePrefab, spawnPosition, Quaternion.identity);
+		zombie.transform.parent = spawnedZombiesContainer.transform;
 	}
 	
 	void  SetCanSpawnEnemies( bool flag  )
