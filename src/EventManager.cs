@@ -140,8 +140,6 @@ public class EventManager : MonoBehaviour
 
 	void LateUpdate ()
 	{
-		float starttime = Time.time;
-		
 		// Moves the queue aside first so events triggered while handlers run land in currentEvents
 		// and wait for the next frame, instead of altering the list being iterated.
 		foreach (string s in currentEvents) {
@@ -154,11 +152,6 @@ public class EventManager : MonoBehaviour
 		// Runs after delivery so a handler can unsubscribe without changing the subscriber list
 		// during the loop.
 		handleUnsubscriptions ();
-		
-
-		// Time.time stays constant within a frame, so this is always 0.
-		float endtime = Time.time - starttime;
-		endtime *= 1000;
 	}
 
 /// <summary>
