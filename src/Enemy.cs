@@ -128,8 +128,8 @@ public class Enemy : MonoBehaviour
 	void SetReady ()
 	{
 
-		// Presumably called by an animation event or SendMessage; ignored once destruction is
-		// scheduled.
+		// Called by the rise animation's event once the zombie is out of the ground; ignored once
+		// destruction is scheduled.
 		if (!aboutToBeDestroyed) {
 			isReady = true;
 			animator.SetBool ("isReady", isReady);

@@ -1,6 +1,6 @@
 /// <summary>
-/// Listener contract with a capitalized Notify; the classes shown instead declare a lowercase
-/// notify.
+/// Listener contract with a capitalized Notify; the scripts instead declare a lowercase notify,
+/// which EventManager reaches by SendMessage.
 /// </summary>
 public interface INotifiable
 {
