@@ -132,7 +132,7 @@ public class Character : MonoBehaviour, ICharacter
 		}
 
 		// Ray length is 50 world units and only hits colliders in shootLayerMask.
-		RaycastHit2D hit = Physics2D.Raycast ((Vector2)transform.position, aimVector, 50, shootLayerMask);
+		RaycastHit2D hit = Physics2D.Raycast (transform.position, aimVector, 50, shootLayerMask);
 
 
 		if (hit.collider != null) {
