@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Shown only on game over; it hides itself when clicked by moving off-screen.
+/// Left in place at start and brought back on game over; it hides itself when clicked by moving
+/// off-screen.
 /// </summary>
 public class NewGameButton : MonoBehaviour {
 
